@@ -1,0 +1,15 @@
+using System;
+
+using UnityEngine;
+
+[Serializable]
+public enum ControlState
+{
+    WaitingForFirstTouch,
+    WaitingForSecondTouch,
+    MovingCharacter,
+    WaitingForMovement,
+    ZoomingCamera,
+    RotatingCamera,
+    WaitingForNoFingers
+}

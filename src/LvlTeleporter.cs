@@ -1,0 +1,148 @@
+using UnityEngine;
+[System.Serializable]
+public class LvlTeleporter : UnityEngine.MonoBehaviour {
+   
+	public GameObject target;
+    public bool jump;
+	public GameObject other;
+    public float doubleClickStart = -1f;
+    public bool disableClicks;
+ 	public Vector2 mouseposition;
+	public bool flag;
+	public Animator anim;
+	public bool teleport;
+	public AudioClip teleportSound;
+	
+	
+	public GameObject Screen_fader_prefab1;
+	public GameObject Screen_fader;
+	
+	public float fadeSpeed = 1.6f;
+	
+	public void start () {
+		
+		other = GameObject.FindGameObjectWithTag ("Player");
+	    anim = GetComponent ("Animator") as Animator;
+
+	}
+	
+    public void OnMouseUp()
+    {
+        if (disableClicks)
+            return;
+
+        // A second release within 0.4 seconds counts as a double click. Resetting to -1 means the
+        // next click starts a new pair.
+        if (doubleClickStart > 0 && Time.time - doubleClickStart < 0.4f)
+        {
+            OnDoubleClick();
+            doubleClickStart = -1;
+            lockClicks();
+        }
+        else
+        {
+            doubleClickStart = Time.time;
+        }
+    }
+	
+    public void lockClicks()
+    {
+        disableClicks = false;
+    }
+
+
+    /// <summary>
+    /// This only arms the teleport. The trigger callbacks fire it when the player touches this
+    /// object.
+    /// </summary>
+    public void OnDoubleClick()
+    {
+		Debug.Log ("check");
+		mouseposition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		flag = true;
+    }
+
+ 	public void OnTriggerStay2D( Collider2D other){
+		
+		
+		// Enter and Stay both check the flag, so the player may already be inside or arrive later.
+		// Clearing it stops a repeat.
+		if (other.tag=="Player" && flag==true){
+			wait();
+			teleport_me ();
+			flag=false;
+		}
+		
+	}
+	public void OnTriggerEnter2D( Collider2D other){
+		
+		
+		if (other.tag=="Player" && flag==true){
+			wait();
+			teleport_me ();
+			flag=false;
+		}
+		
+	}
+	
+	public void OnTriggerExit2D( Collider2D other){
+		
+		
+		// Leaving disarms the teleport, so the double click is not kept for the next entry.
+		if (other.tag=="Player" && flag==true){
+			flag=false;
+		}
+		
+	}
+	
+	public void wait(){
+		teleport=true;
+	}
+	
+	
+	
+	
+	public void teleport_me(){
+		Debug.Log ("called teleport");
+		if (teleport == true){
+			
+			anim.SetTrigger ("teleport_in");
+			audio.PlayOneShot (teleportSound);
+			Screen_fader = Instantiate ( Screen_fader_prefab1, new Vector2 (0,-4), Quaternion.identity ) as GameObject;
+			// The fader starts transparent, and Update fades it each frame.
+			Screen_fader.guiTexture.color = Screen_fader.guiTexture.color = new Color(Screen_fader.guiTexture.color.r, Screen_fader.guiTexture.color.g, Screen_fader.guiTexture.color.b, 0);
+		}else {
+			Debug.Log ("teleport is not true");
+		}
+		teleport = false;
+	}
+	
+	public void FadeToBlack (){
+		Debug.Log ("called");
+		Screen_fader.guiTexture.color = Color.Lerp ( Screen_fader.guiTexture.color, Color.black, fadeSpeed * Time.deltaTime);
+	}
+	
+	
+	public void EndScene(){
+		Debug.Log ("it goes here");
+		Screen_fader.guiTexture.enabled = true;
+		
+		FadeToBlack ();
+		
+		// Alpha approaches 1 without reaching it, so the load happens at 0.6. At 60 fps with 1.6
+		// that takes about 34 frames.
+		if (Screen_fader.guiTexture.color.a >= 0.6f){
+			// LevelPlayed is advanced in step with loading the next scene in build order.
+			LevelScript.LevelPlayed += 1;
+			Application.LoadLevel (Application.loadedLevel + 1);
+		
+		}
+	}
+	
+	
+	public void  Update () {
+		if ( Screen_fader!= null){
+			EndScene ();
+		}
+	}
+}

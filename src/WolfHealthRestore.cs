@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class WolfHealthRestore : MonoBehaviour
+{
+	public virtual void OnCollisionEnter2D(Collision2D col)
+	{
+		// Health is set to 0.9, not added to.
+		if (col.gameObject.name == "White Wolf")
+		{
+			HealthScript.val = 9f / 10f;
+		}
+	}
+}
