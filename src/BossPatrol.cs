@@ -60,7 +60,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
     {
     }
 
-    public virtual void start()
+    public virtual void Start()
     {
         anim = (UnityEngine.Animator)this.GetComponent("Animator");
     }

@@ -8,7 +8,7 @@ public class EndTeleporter : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject puz = null;
     public UnityEngine.AudioClip EndSound = null;
     public bool play_once = false;
-    public virtual void start()
+    public virtual void Start()
     {
         play_once = false;
     }

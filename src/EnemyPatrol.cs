@@ -83,7 +83,7 @@ public class EnemyPatrol : MonoBehaviour
 	{
 	}
 
-	public virtual void start()
+	public virtual void Start()
 	{
 		anim = (Animator)GetComponent("Animator");
 	}

@@ -19,7 +19,7 @@ public class Level1Teleporter : MonoBehaviour {
 	public GameObject Music;
 	
 	
-	public void start (){
+	public void Start (){
 		other = GameObject.FindGameObjectWithTag("Player");
 		anim = GetComponent("Animator") as Animator;
 	}

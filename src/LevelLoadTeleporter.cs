@@ -21,7 +21,7 @@ public class LevelLoadTeleporter : MonoBehaviour {
 	public int lvl;
 	
 	
-	public void start (){
+	public void Start (){
 		other = GameObject.FindGameObjectWithTag("Player");
 		anim = GetComponent("Animator") as Animator;
 	}

@@ -18,7 +18,7 @@ public class LoadScreenTeleporter : MonoBehaviour {
 	public float fadeSpeed = 1.6f;
 	
 	
-	public void start (){
+	public void Start (){
 		other = GameObject.FindGameObjectWithTag("Player");
 		anim = GetComponent("Animator") as Animator;
 	}

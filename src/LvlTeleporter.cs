@@ -19,7 +19,7 @@ public class LvlTeleporter : UnityEngine.MonoBehaviour {
 	
 	public float fadeSpeed = 1.6f;
 	
-	public void start () {
+	public void Start () {
 		
 		other = GameObject.FindGameObjectWithTag ("Player");
 	    anim = GetComponent ("Animator") as Animator;

@@ -21,7 +21,7 @@ public class MenuFadeTeleporter : UnityEngine.MonoBehaviour {
 	public float fadeSpeed = 1.6f;
 	public int lvl;
 	
-	public void start () {
+	public void Start () {
 
 		other = GameObject.FindGameObjectWithTag ("Player");
 	    anim = GetComponent ("Animator") as Animator;

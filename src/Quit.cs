@@ -25,7 +25,7 @@ public class Quit : UnityEngine.MonoBehaviour
         // -1 means no first click is pending.
         this.doubleClickStart = -1;
     }
-    public virtual void start()
+    public virtual void Start()
     {
         other = UnityEngine.GameObject.FindGameObjectWithTag("Player");
         anim = (UnityEngine.Animator)this.GetComponent("Animator");

@@ -23,7 +23,7 @@ public class Teleporter : MonoBehaviour {
 
 
 	
-	public void start (){
+	public void Start (){
 		other = GameObject.FindGameObjectWithTag("Player");
 		anim = GetComponent("Animator") as Animator;
 	}

@@ -41,7 +41,7 @@ public class WhiteWolfMovement : MonoBehaviour
 	
 	
      // Use this for initialization
-     public virtual void start ()
+     public virtual void Start ()
      {
 		anim =(Animator) this.GetComponent("Animator");     	
 		controller = (CharacterController)GetComponent(typeof(CharacterController));

@@ -53,7 +53,7 @@ public class endscene : MonoBehaviour
 		// One Lerp step: with fadeSpeed 0.5 at 30 fps, t = 0.5 × 0.033 × 5 ≈ 0.083.
 		FadeToBlack ();
 
-		if(Screen_fader.guiTexture.color.a<0.5f){
+		if(Screen_fader.guiTexture.color.a>=0.5f){
 			Application.LoadLevel("Game Over");
 		}
 		// Cleared after the wait so Update stops starting new runs.

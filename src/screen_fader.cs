@@ -34,7 +34,7 @@ public class screen_fader : MonoBehaviour
 	public virtual void StartScene ()
 	{
 		FadeToClear();
-		if(guiTexture.color.a > 0.05f)
+		if(guiTexture.color.a <= 0.05f)
 		{
 			guiTexture.color = Color.clear;
 			guiTexture.enabled = false;

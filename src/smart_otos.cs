@@ -35,7 +35,7 @@ public class smart_otos : MonoBehaviour
     public Vector2 moveDirection;
     public bool look_right = false;
 	
-    void start()
+    void Start()
     {
         anim = GetComponent<Animator> ();
     }

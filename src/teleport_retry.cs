@@ -22,7 +22,7 @@ public class teleport_retry : MonoBehaviour
 	public float fadeSpeed = 1.6f;
 	
 		
-	public virtual void start ()
+	public virtual void Start ()
 	{
 		other = GameObject.FindGameObjectWithTag("Player");
 		anim =(Animator) this.GetComponent("Animator");
@@ -124,7 +124,7 @@ public class teleport_retry : MonoBehaviour
 		Debug.Log("it goes here");
 		Screen_fader.guiTexture.enabled = true;
 		FadeToBlack();
-		if(Screen_fader.guiTexture.color.a<0.6f){
+		if(Screen_fader.guiTexture.color.a>=0.6f){
 			Debug.Log(LevelScript.LevelPlayed);
 			// Reloads the level recorded in LevelScript.LevelPlayed.
 			Application.LoadLevel(LevelScript.LevelPlayed);

@@ -23,7 +23,7 @@ public bool disableClicks;
 	public Rect windowRect = new Rect(200,200,120,1020);
 	public bool show_window = false;
 
-	public virtual void start()
+	public virtual void Start()
 	{
 		other = GameObject.FindGameObjectWithTag("Player");
 		anim = (Animator)GetComponent("Animator");

@@ -38,7 +38,7 @@ public class white_wolf_death : MonoBehaviour {
 	//sceneStarting = true lets us know that it is at the start of the scene
 	private bool sceneStarting = true;
 
-	void start()
+	void Start()
 	{
 		Debug.Log(Screen_fader.transform.position +" black position");		
 	}
