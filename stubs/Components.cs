@@ -151,7 +151,7 @@ namespace UnityEngine
             return new Vector3(d.x / UnitsPerPixel + Screen.width / 2f, d.y / UnitsPerPixel + Screen.height / 2f, d.z);
         }
 
-        public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(p), transform.forward);
+        public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), transform.forward);
 
         /// <summary>World to camera space, where the camera looks down -z.</summary>
         public Matrix4x4 worldToCameraMatrix =>
