@@ -35,7 +35,7 @@ namespace UnityEngine
             Physics2D.gravity = new Vector2(0, -9.81f);
             PlayerPrefs.DeleteAll();
             Application.Reset();
-            GUI.drawn.Clear(); GUI.windows.Clear(); GUI.matrix = Matrix4x4.identity;
+            GUI.NewFrame(); GUI.matrix = Matrix4x4.identity;
         }
 
         /// <summary>Runs one frame of dt seconds, scaled by Time.timeScale.</summary>
@@ -62,7 +62,7 @@ namespace UnityEngine
             foreach (Camera cam in scene.Where(g => g.activeSelf).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToList())
                 foreach (MonoBehaviour s in cam.gameObject.components.OfType<MonoBehaviour>().Where(s => s.enabled).ToList())
                     Call(s, "OnPreCull", null);
-            GUI.drawn.Clear(); GUI.windows.Clear();
+            GUI.NewFrame();
             Broadcast("OnGUI");
             foreach (var d in doomed.Where(d => now >= d.due - 1e-6).ToList())
             {
@@ -190,14 +190,14 @@ namespace UnityEngine
     {
         static readonly bool[] down = new bool[3], up = new bool[3];
         static bool keyDown;
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition { get; set; }
         public static Vector3 acceleration { get; set; }
         public static bool GetMouseButtonDown(int button) => down[button];
         public static bool GetMouseButtonUp(int button) => up[button];
         public static bool anyKeyDown => keyDown || down.Any(d => d);
-        public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
+        /// <summary>No keys or sticks are fed, so every axis rests at 0.</summary>
+        public static float GetAxis(string axisName) => 0;
 
         /// <summary>Host-facing: a left press at this screen point in the coming frame.</summary>
         public static void Press(Vector3 screenPoint)
@@ -316,6 +316,11 @@ namespace UnityEngine
             windows.Add(text);
             func(id);
             return clientRect;
+        }
+
+        internal static void NewFrame()
+        {
+            drawn.Clear(); windows.Clear(); groups.Clear();
         }
 
         /// <summary>The rectangle moved into the open group and cut to it.</summary>
