@@ -80,7 +80,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Scripts(bool enabledOnly) =>
-            scene.Where(g => g.activeSelf && g != null).SelectMany(g => g.components).OfType<MonoBehaviour>()
+            scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>()
                 .Where(s => !enabledOnly || s.enabled);
 
         static void Broadcast(string message)

@@ -51,7 +51,7 @@ namespace UnityEngine
         {
             Vector3 gap = target - current;
             float distance = gap.magnitude;
-            return distance <= maxDistanceDelta || distance == 0 ? target : current + gap / distance * maxDistanceDelta;
+            return distance <= maxDistanceDelta ? target : current + gap / distance * maxDistanceDelta;
         }
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
