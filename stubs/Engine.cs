@@ -118,15 +118,13 @@ namespace UnityEngine
             try
             {
                 object result = method.Invoke(s, method.GetParameters().Length == 0 ? null : new[] { value });
-                if (result is IEnumerator routine) StartCoroutine(s, routine);
+                if (result is IEnumerator routine) Step(s, routine);
             }
             catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) => Step(owner, routine);
-
         /// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForSeconds its seconds.</summary>
-        static void Step(MonoBehaviour owner, IEnumerator routine)
+        internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             try
             {

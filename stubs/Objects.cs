@@ -171,7 +171,7 @@ namespace UnityEngine
             return copy;
         }
 
-        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
 
         public void StartCoroutine(string methodName) => Engine.Call(this, methodName, null);
     }
