@@ -25,8 +25,6 @@ public class EnemyTests : Host
         return enemy;
     }
 
-    static GameObject[] Named(string name) => GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == name).ToArray();
-
     [Fact]
     public void J5_an_enemy_walks_its_waypoints_turning_at_each_and_a_crate_kills_it_once()
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -48,6 +49,9 @@ public abstract class Host
         wolf.touchPrefab = Prefab("Touch").With<Renderer>();
         return wolf;
     }
+
+    /// <summary>The untagged scene objects of that name.</summary>
+    protected static GameObject[] Named(string name) => GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == name).ToArray();
 
     protected static Collider2D Col(Component c) => Col(c.gameObject);
     protected static Collider2D Col(GameObject g) => g.GetComponent<Collider2D>() ?? g.AddComponent<Collider2D>();

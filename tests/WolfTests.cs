@@ -256,6 +256,6 @@ public class WolfTests : Host
         death.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(second.gameObject));
         Frames(2);
         Assert.False(second == null);
-        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Corpse(Clone)");
+        Assert.Single(Named("Corpse(Clone)"));
     }
 }

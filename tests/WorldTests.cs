@@ -47,7 +47,7 @@ public class WorldTests : Host
         Assert.True(onHit.Crate == null && destroyer.Crate == null && destroyer == null);
         Assert.Null(destroyer.gameObject.GetComponent<CrateDestroyer>());
         Assert.NotNull(GameObject.Find("Destroyer"));
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Explosion(Clone)"));
+        Assert.Equal(2, Named("Explosion(Clone)").Length);
     }
 
     [Fact]
@@ -121,7 +121,7 @@ public class WorldTests : Host
         Assert.Equal("theme", player.audio.clip.name);
         Assert.True(player.audio.isPlaying);
         Assert.True(old == null);
-        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Song(Clone)");
+        Assert.Single(Named("Song(Clone)"));
 
         player.audio.Stop();
         Frames();
@@ -148,7 +148,7 @@ public class WorldTests : Host
         UnityEngine.Object.Destroy(enemy);
         Frames(3);
         Assert.False(change.audio.isPlaying);
-        Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Calm(Clone)");
+        Assert.Single(Named("Calm(Clone)"));
 
         Engine.Run(4.1f);
         var keys = GameObject.FindGameObjectsWithTag("MusicKey");
@@ -261,7 +261,7 @@ public class WorldTests : Host
         float intensity = lamp.light.intensity;
         Engine.Run(0.3f);
         Assert.Equal(intensity - 0.3f, lamp.light.intensity, 3);
-        var sparks = GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == "Spark(Clone)").ToArray();
+        var sparks = Named("Spark(Clone)");
         Assert.Equal(2, sparks.Length);
         Assert.Equal(new Vector3(-2, 0), sparks[0].transform.position);
 
