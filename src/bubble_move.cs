@@ -32,14 +32,14 @@ public class bubble_move : MonoBehaviour
 	
 	public virtual void move ()
 	{
-		// look_right true gives +1.75 along x, false gives -1.75.
+		// look_right true gives -1.75 along x, false gives +1.75: toward the side the wolf turned to.
 		if (bubble_direction_flag)
 		{
-			this.transform.rigidbody2D.velocity = new Vector2(1.75f, 0);
+			this.transform.rigidbody2D.velocity = new Vector2(- 1.75f, 0);
 		}
 		else
 		{
-			this.transform.rigidbody2D.velocity = new Vector2(- 1.75f, 0);
+			this.transform.rigidbody2D.velocity = new Vector2(1.75f, 0);
 		}
 
 	}

@@ -232,11 +232,12 @@ public class EnemyTests : Host
         Frames();
         Assert.Equal(0, menu.renderer.material.color.a);
         Assert.Equal("WhiteWolfBubble", wolf.anim.state);
-        Assert.Equal(new Vector2(-1.75f, 0), bubble.rigidbody2D.velocity);
+        Assert.Equal(new Vector2(1.75f, 0), bubble.rigidbody2D.velocity);
         Frames(20);
         Assert.Equal(0, wolf.transform.position.x);
         Engine.Run(0.4f);
         Assert.True(wolf.transform.position.x > 0);
+        Assert.InRange(bubble.transform.position.x, 1, 4);
 
         bubble.SendMessage("OnTriggerEnter2D", Col(enemy));
         Frames();
@@ -246,21 +247,23 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J8_a_tap_away_from_the_gum_leaves_it_and_a_stair_cube_or_a_bubble_destroyer_ends_a_bubble()
+    public void J8_a_tap_away_from_the_gum_leaves_it_a_bubble_from_the_left_flies_left_and_a_stair_cube_or_a_bubble_destroyer_ends_it()
     {
         Wolf();
         var gum = Obj("Gum").With<Renderer>().AddComponent<bio_gum>();
         gum.inflated_gum_prefab = Prefab("Bubble");
         power_ups.biogum_taken = smart_otos.showinventory = true;
-        power_ups_script.power_ups_pos = new Vector2(2, 2);
+        power_ups_script.power_ups_pos = new Vector2(-2, 2);
         Frames();
-        Tap(2.6f, 2);
+        Tap(-2.6f, 2);
         Assert.False(gum == null);
-        Tap(2.4f, 2.4f);
+        Tap(-2.4f, 2.4f);
         Assert.True(gum == null);
 
-        var bubble = Obj("Bubble").With<AudioSource>().AddComponent<bubble_move>();
+        var bubble = Obj("Bubble").With<AudioSource>().With<Rigidbody2D>().AddComponent<bubble_move>();
         bubble.PopSound = Clip("pop");
+        Frames();
+        Assert.Equal(new Vector2(-1.75f, 0), bubble.rigidbody2D.velocity);
         bubble.gameObject.SendMessage("OnTriggerEnter2D", Col(Obj("Stair cube")));
         Assert.Equal("pop", bubble.audio.oneShots.Single().name);
         Frames(2);
