@@ -97,8 +97,8 @@ public class HealthScript : MonoBehaviour {
 			
 		}
 		
-		//if the val is 60 % or more, sound of a heart beat
-		if(val >= 0.6f)
+		//if the val is 60 % or more (and below the 80 % death mark), sound of a heart beat
+		else if(val >= 0.6f)
 		{
 			
 			//if its not playing then play it

@@ -99,9 +99,12 @@ public class WolfTests : Host
         Frames();
         Assert.False(wolf.audio.isPlaying);
         Assert.False(HealthScript.white_wolf_death);
+        HealthScript.val = 0.6f;
+        Frames();
         HealthScript.val = 0.8f;
         Frames();
         Assert.True(HealthScript.white_wolf_death);
+        Assert.False(wolf.audio.isPlaying);
     }
 
     [Fact]
