@@ -11,7 +11,7 @@ public class Puzzle : MonoBehaviour {
 	public GameObject[] puzzle_piece;
 	public int  sum_angle;
 	public  float[]  angle;
-	public  bool  puzzle_over;
+	public static bool  puzzle_over;
 	public  GameObject  Flora;
 	public  GameObject  FloraPos; 
 	public AudioClip CompletedSound;
@@ -32,7 +32,7 @@ public class Puzzle : MonoBehaviour {
 			GameObject floraBlock;
 			// Euler z is read as 0 to 360, so a tile counts as level only below 11 degrees; 359
 			// does not pass.
-			if(	puzzle_piece[0].gameObject.transform.rotation.eulerAngles.z < 11 &&   // check if all  the gameobjects have 0 degree as rotation then the puzzle will be over
+			if(	!puzzle_over && puzzle_piece[0].gameObject.transform.rotation.eulerAngles.z < 11 &&   // check if all  the gameobjects have 0 degree as rotation then the puzzle will be over
 				puzzle_piece[1].gameObject.transform.rotation.eulerAngles.z < 11 && 
 				puzzle_piece[2].gameObject.transform.rotation.eulerAngles.z < 11 &&
 				puzzle_piece[3].gameObject.transform.rotation.eulerAngles.z < 11 &&
@@ -59,8 +59,8 @@ public class Puzzle : MonoBehaviour {
 
 	
 		}
-			// Each turn adds 90 degrees, so four clicks bring a tile back to 0; turning stops only
-			// for the instance whose puzzle_over was set.
+			// Each turn adds 90 degrees, so four clicks bring a tile back to 0; once puzzle_over is
+			// set, shared by every tile, no tile turns or blooms again.
 			if(puzzle_over == false)
 		transform.rotation *= Quaternion.Euler(0,0,90);
 	}

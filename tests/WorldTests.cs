@@ -223,9 +223,14 @@ public class WorldTests : Host
         }
         Assert.Null(GameObject.Find("Flora(Clone)"));
         Click(tile);
-        Assert.True(tile.puzzle_over);
+        Assert.True(Puzzle.puzzle_over);
         Assert.Equal(0, tile.transform.rotation.eulerAngles.z, 2);
         Assert.Equal(new Vector3(4, 0), GameObject.Find("Flora(Clone)").transform.position);
+        (tiles[0].Flora, tiles[0].FloraPos) = (tile.Flora, tile.FloraPos);
+        Click(tile);
+        Click(tiles[0]);
+        Assert.Single(Named("Flora(Clone)"));
+        Assert.Single(tile.audio.oneShots);
 
         var collector = Obj("Collector").With<AudioSource>().AddComponent<PuzzlePieceCollector>();
         var piece = Obj("Piece", "Puzzle");
