@@ -17,22 +17,23 @@ public class power_ups_script : MonoBehaviour
 	
 	public virtual void  Update (){
 		
-		// Follows the active enemy, 1.1 units above it. power_ups_pos is static so bio_gum can
-		// dock there.
-		if(EnemyPatrol.power_ups_created){		
+		// Follows the active enemy, 1.1 units above it: the smart otos whose menu is open, else the
+		// last EnemyPatrol dragged. power_ups_pos is static so bio_gum can dock there.
+		if(EnemyPatrol.power_ups_created || smart_otos.power_ups_created){		
+			Vector2 active_enemy_position = smart_otos.showinventory ? smart_otos.active_enemy_position : EnemyPatrol.active_enemy_position;
 			// transform.position returns a copy, so each axis is edited on the copy and written
 			// back.
 			var position = this.transform.position;
-			position.x = EnemyPatrol.active_enemy_position.x;
+			position.x = active_enemy_position.x;
 			this.transform.position = position;
 			position = this.transform.position;
-			position.y = EnemyPatrol.active_enemy_position.y + 1.1f;
+			position.y = active_enemy_position.y + 1.1f;
 			this.transform.position = position;
 			power_ups_pos = new Vector2(this.transform.position.x, this.transform.position.y);
 		}
 		// Shown only while the inventory is open, by switching alpha between 1 and 0. The object
 		// stays active.
-		if (EnemyPatrol.showinventory)
+		if (EnemyPatrol.showinventory || smart_otos.showinventory)
 		{
 			var color = this.renderer.material.color;
 			color.a = 1;

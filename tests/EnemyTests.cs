@@ -176,6 +176,7 @@ public class EnemyTests : Host
     public void J7_a_smart_otos_opens_its_own_menu_on_a_drag_and_dies_once_under_a_crate()
     {
         var otos = Enemy<smart_otos>("Smart Otos", 2, 1);
+        otos.power_ups_prefab.With<Renderer>().AddComponent<power_ups_script>();
         otos.target1 = otos.target2 = new Vector2[0];
         Frames();
         otos.gameObject.SendMessage("OnMouseDrag");
@@ -183,7 +184,11 @@ public class EnemyTests : Host
         Assert.True(smart_otos.showinventory);
         Assert.False(EnemyPatrol.showinventory);
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(new Vector3(2, 1), Named("Menu(Clone)").Single().transform.position);
+        var menu = Named("Menu(Clone)").Single();
+        Assert.Equal(new Vector3(2, 1), menu.transform.position);
+        Frames();
+        Assert.Equal(new Vector3(2, 1 + 1.1f), menu.transform.position);
+        Assert.Equal(1, menu.renderer.material.color.a);
         otos.gameObject.SendMessage("OnMouseUp");
         Assert.Equal(1, Time.timeScale);
         Assert.False(smart_otos.showinventory);
