@@ -243,11 +243,11 @@ public class BossPatrol : UnityEngine.MonoBehaviour
             hold_down = true;
             // Freezes scaled time and physics, but Update still runs.
             UnityEngine.Time.timeScale = 0;
-            // Each boss gets one power-up clone, placed at enemy_position, which is updated only
-            // in waypoint mode.
+            // Each boss gets one power-up clone, placed where the boss stands, in waypoint mode
+            // and in smart mode alike.
             if (power_ups_clone == null)
             {
-                power_ups_clone = (UnityEngine.GameObject)(UnityEngine.Object.Instantiate(power_ups_prefab, enemy_position, UnityEngine.Quaternion.identity));
+                power_ups_clone = (UnityEngine.GameObject)(UnityEngine.Object.Instantiate(power_ups_prefab, transform.position, UnityEngine.Quaternion.identity));
             }
 
             active_enemy_position = (UnityEngine.Vector2)(gameObject.transform.position);

@@ -239,11 +239,11 @@ public class EnemyPatrol : MonoBehaviour
 			showinventory = true;
 			hold_down = true;
 			Time.timeScale = 0;
-			// The clone is made once per enemy and reused on later drags. It spawns at
-			// enemy_position, which is updated only during waypoint patrol.
+			// The clone is made once per enemy and reused on later drags. It spawns where the
+			// enemy stands, in waypoint patrol and in smart mode alike.
 			if (power_ups_clone == null)
 			{
-				power_ups_clone = (GameObject)UnityEngine.Object.Instantiate(power_ups_prefab, enemy_position, Quaternion.identity);
+				power_ups_clone = (GameObject)UnityEngine.Object.Instantiate(power_ups_prefab, transform.position, Quaternion.identity);
 			}
 			active_enemy_position = gameObject.transform.position;
 			BioGum_show = true;

@@ -116,6 +116,23 @@ public class EnemyTests : Host
     }
 
     [Fact]
+    public void J5_J6_a_smart_enemy_or_boss_dragged_where_it_walked_opens_its_menu_there()
+    {
+        foreach (MonoBehaviour enemy in new MonoBehaviour[] { Enemy<EnemyPatrol>("Smart Otos", 0, 0), Enemy<BossPatrol>("Dumb Pig 1", 0, 3) })
+        {
+            Set(enemy, "smart_flag", true);
+            Set(enemy, "speedy", 0.5f);
+            Set(enemy, "target1", new[] { new Vector3(1, enemy.transform.position.y) });
+            Set(enemy, "target2", new Vector3[0]);
+            Frames(2);
+            WhiteWolfMovement.characterposition = new Vector2(0, enemy.transform.position.y);
+            enemy.gameObject.SendMessage("OnMouseDrag");
+            enemy.gameObject.SendMessage("OnMouseUp");
+        }
+        Assert.Equal(new[] { new Vector3(1, 0), new Vector3(1, 3) }, Named("Menu(Clone)").Select(m => m.transform.position));
+    }
+
+    [Fact]
     public void J6_the_boss_patrols_opens_its_menu_and_falls_at_the_fourth_crate()
     {
         var boss = Enemy<BossPatrol>("Dumb Pig 1", 1, 0);
