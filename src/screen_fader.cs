@@ -46,7 +46,7 @@ public class screen_fader : MonoBehaviour
 		Debug.Log("it goes here");
 		guiTexture.enabled = true;
 		FadeToBlack();
-		if(guiTexture.color.a<0.95f){
+		if(guiTexture.color.a>=0.95f){
 			// Loads the scene whose build index is one below the current one.
 			Application.LoadLevel(Application.loadedLevel-1);
 		}
