@@ -32,8 +32,8 @@ public class FadeExitTeleporter : UnityEngine.MonoBehaviour {
         if (disableClicks)
             return;
 
-        // A second release within 0.4 seconds of the first counts as a double click. Resetting to
-        // -1 makes the next click start a new pair.
+        // A second release within 0.4 seconds of the first counts as a double click. lockClicks
+        // then ignores further clicks, so the teleport fires once.
         if (doubleClickStart > 0 && Time.time - doubleClickStart < 0.4f)
         {
             OnDoubleClick();
@@ -48,7 +48,7 @@ public class FadeExitTeleporter : UnityEngine.MonoBehaviour {
 	
     public void lockClicks()
     {
-        disableClicks = false;
+        disableClicks = true;
     }
 
 

@@ -30,8 +30,8 @@ public class Level1Teleporter : MonoBehaviour {
 	{
 		if (disableClicks)
 			return;
-		// Releases under 0.4 s apart count as a double tap; -1 means no first tap is pending, so a
-		// third tap starts a new pair.
+		// Releases under 0.4 s apart count as a double tap; -1 means no first tap is pending.
+		// lockClicks then ignores further taps, so the teleport fires once.
 		if ((doubleClickStart > 0) && ((Time.time - doubleClickStart) < 0.4f)) {
 			OnDoubleClick ();
 			doubleClickStart = -1;
@@ -42,7 +42,7 @@ public class Level1Teleporter : MonoBehaviour {
 	}
 	
 	public void lockClicks (){
-		disableClicks = false;
+		disableClicks = true;
 	}
 	
 	public void OnDoubleClick ()// when double tapped , the player's location will be saved in the mouseposition in world information

@@ -31,8 +31,8 @@ public class LvlTeleporter : UnityEngine.MonoBehaviour {
         if (disableClicks)
             return;
 
-        // A second release within 0.4 seconds counts as a double click. Resetting to -1 means the
-        // next click starts a new pair.
+        // A second release within 0.4 seconds counts as a double click. lockClicks then ignores
+        // further clicks, so the teleport fires once.
         if (doubleClickStart > 0 && Time.time - doubleClickStart < 0.4f)
         {
             OnDoubleClick();
@@ -47,7 +47,7 @@ public class LvlTeleporter : UnityEngine.MonoBehaviour {
 	
     public void lockClicks()
     {
-        disableClicks = false;
+        disableClicks = true;
     }
 
 

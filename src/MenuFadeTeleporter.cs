@@ -33,8 +33,8 @@ public class MenuFadeTeleporter : UnityEngine.MonoBehaviour {
         if (disableClicks)
             return;
 
-        // A second release within 0.4 seconds of the first counts as a double click. The -1 makes
-        // the next click start a new pair.
+        // A second release within 0.4 seconds of the first counts as a double click. lockClicks
+        // then ignores further clicks, so the teleport fires once.
         if (doubleClickStart > 0 && Time.time - doubleClickStart < 0.4f)
         {
             OnDoubleClick();
@@ -49,7 +49,7 @@ public class MenuFadeTeleporter : UnityEngine.MonoBehaviour {
 	
     public void lockClicks()
     {
-        disableClicks = false;
+        disableClicks = true;
     }
 
 

@@ -54,7 +54,7 @@ public class Quit : UnityEngine.MonoBehaviour
 
     public virtual void lockClicks()
     {
-        disableClicks = false;
+        disableClicks = true;
     }
 
     public virtual void OnDoubleClick()

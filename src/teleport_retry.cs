@@ -36,7 +36,7 @@ public class teleport_retry : MonoBehaviour
 		{
 			
 			OnDoubleClick();
-			// Reset so that a third click starts a new pair.
+			// lockClicks then ignores further clicks, so the teleport fires once.
 			doubleClickStart = -1.0F;
 			lockClicks();
 		}
@@ -46,7 +46,7 @@ public class teleport_retry : MonoBehaviour
 	
 	public virtual void lockClicks ()
 	{
-		disableClicks = false;
+		disableClicks = true;
 	}
 	
 	public virtual void OnDoubleClick (){
