@@ -113,6 +113,8 @@ public class WhiteWolfMovement : MonoBehaviour
 			transform.localScale = new Vector3(1,1,1);
 			look_right =  false;
 		}	
+		// The previous tap's marker routine is stopped, so it neither fades nor destroys this one.
+		StopCoroutine("touch_pointer");
 		StartCoroutine("touch_pointer");	
 	}
 	

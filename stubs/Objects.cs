@@ -174,6 +174,8 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
 
         public void StartCoroutine(string methodName) => Engine.Call(this, methodName, null);
+
+        public void StopCoroutine(string methodName) => Engine.Stop(this, methodName);
     }
 
     public class Transform : Component
