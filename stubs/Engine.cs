@@ -135,7 +135,10 @@ namespace UnityEngine
             coroutines.Add((owner, routine, now + wait, frame));
         }
 
-        /// <summary>Drops the waiting runs of the owner's coroutine method of that name (an iterator's type is named after its method).</summary>
+        /// <summary>
+        /// Drops the waiting runs of the owner's coroutine method of that name (an iterator's type
+        /// is named after its method).
+        /// </summary>
         internal static void Stop(MonoBehaviour owner, string name) =>
             coroutines.RemoveAll(c => c.owner == owner && c.routine.GetType().Name.StartsWith("<" + name + ">"));
 
