@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class EnemyPatrol : MonoBehaviour
@@ -97,7 +96,7 @@ public class EnemyPatrol : MonoBehaviour
 			if (!smart_flag)
 			{
 				Vector2 velocity = Vector2.zero;
-				if (currentWaypoint < waypoint.get_length())
+				if (currentWaypoint < waypoint.Length)
 				{
 					Vector3 position = waypoint[currentWaypoint].position;
 					Vector3 vector = position - transform.position;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Walks the wolf sideways toward the last tapped point and plays the bubble animation when bio_gum
@@ -155,9 +154,9 @@ public class WhiteWolfMovement : MonoBehaviour
 			clone.renderer.material.color = new Color	(clone.renderer.material.color.r, clone.renderer.material.color.g, clone.renderer.material.color.b,((clone.renderer.material.color.a)-0.2f));
 		}
 		
-		Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(clone, "before deletion"));
+		Debug.Log(clone + "before deletion");
 		Destroy(clone, 0.3f);
-		Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(clone, "after deletion"));
+		Debug.Log(clone + "after deletion");
 		touch_flag = true;
 		
 	}

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 
@@ -40,7 +39,7 @@ public class bio_gum : MonoBehaviour
 		}
 		if (power_ups.biogum_taken && (EnemyPatrol.showinventory || smart_otos.showinventory))
 		{
-			Debug.Log(RuntimeServices.op_Addition("bio gum activated ", power_ups.biogum_taken));
+			Debug.Log("bio gum activated " + power_ups.biogum_taken);
 			this.transform.position = power_ups_script.power_ups_pos;
 			if (!(Mathf.Abs(this.transform.position.x - Camera.main.ScreenToWorldPoint(Input.mousePosition).x) >= 0.5f) && !(Mathf.Abs(this.transform.position.y - Camera.main.ScreenToWorldPoint(Input.mousePosition).y) >= 0.5f))
 			{

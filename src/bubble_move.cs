@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -50,7 +49,7 @@ public class bubble_move : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator OnTriggerEnter2D (Collider2D other)
 	{
-		Debug.Log(RuntimeServices.op_Addition(" name of the collider", other.name));
+		Debug.Log(" name of the collider" + other.name);
 		if (other.name =="Dumb Otos"){
 			Debug.Log("bubble colllided");
 			Instantiate(enemy_meets_bubble, other.transform.position, Quaternion.identity);

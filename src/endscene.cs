@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class endscene : MonoBehaviour
@@ -46,7 +45,7 @@ public class endscene : MonoBehaviour
 			Screen_fader = (GameObject)Instantiate(Screen_fader_prefab, new Vector2(0, -4), Quaternion.identity);
 		}		
 
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(white_wolf_death.white_wolf_dead, "white wolf is dead"), Screen_fader.guiTexture.color.a));
+		Debug.Log(white_wolf_death.white_wolf_dead + "white wolf is dead" + Screen_fader.guiTexture.color.a);
 		Debug.Log("it goes here");
 		Screen_fader.guiTexture.enabled = true;
 
