@@ -77,15 +77,15 @@ public class BossPatrol : UnityEngine.MonoBehaviour
                 {
                     var target = waypoint[currentWaypoint].position;
                     newVelocity = target - transform.position;
-                    velocity = (UnityEngine.Vector2)(rigidbody2D.velocity);
-                    enemy_position = (UnityEngine.Vector2)(transform.position);
-                    enemy_position_screen = (UnityEngine.Vector2)(UnityEngine.Camera.main.WorldToScreenPoint(enemy_position));
+                    velocity = rigidbody2D.velocity;
+                    enemy_position = transform.position;
+                    enemy_position_screen = UnityEngine.Camera.main.WorldToScreenPoint(enemy_position);
                     // Heads for the waypoint at speed units per second: a target 3 units right at
                     // speed 1 gives velocity (1, 0). With a threshold of 0 this always holds, and
                     // the index never advances.
                     if (newVelocity.magnitude >= move_direction_magnitude)
                     {
-                        velocity = (UnityEngine.Vector2)(newVelocity.normalized * speed);
+                        velocity = newVelocity.normalized * speed;
                     }
                     else
                     {
@@ -129,7 +129,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
                         // at once. Going from y 0 to y 2 snaps.
                         if (UnityEngine.Mathf.Abs(transform.position.y - target1[current_target1].y) < 0.3f)
                         {
-                            getDirection((UnityEngine.Vector2)(transform.position), (UnityEngine.Vector2)(target1[current_target1]));
+                            getDirection(transform.position, target1[current_target1]);
                             // speedy is a distance per frame, not per second, so the pace follows
                             // the frame rate.
                             transform.position = UnityEngine.Vector3.MoveTowards(transform.position, target1[current_target1], this.speedy);
@@ -159,7 +159,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
                     {
                         if (UnityEngine.Mathf.Abs(transform.position.y - target2[current_target2].y) < 0.3f)
                         {
-                            getDirection((UnityEngine.Vector2)(transform.position), (UnityEngine.Vector2)(target2[current_target2]));
+                            getDirection(transform.position, target2[current_target2]);
                             transform.position = UnityEngine.Vector3.MoveTowards(transform.position, target2[current_target2], speedy);
                             if (transform.position == target2[current_target2])
                             {
@@ -250,7 +250,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
                 power_ups_clone = (UnityEngine.GameObject)(UnityEngine.Object.Instantiate(power_ups_prefab, transform.position, UnityEngine.Quaternion.identity));
             }
 
-            active_enemy_position = (UnityEngine.Vector2)(gameObject.transform.position);
+            active_enemy_position = gameObject.transform.position;
             BioGum_show = true;
             UnityEngine.Debug.Log(this.gameObject.name);
             power_ups_created = true;

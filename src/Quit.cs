@@ -60,7 +60,7 @@ public class Quit : UnityEngine.MonoBehaviour
     public virtual void OnDoubleClick()
     {
         UnityEngine.Debug.Log("check");
-        mouseposition = (UnityEngine.Vector2)UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.mousePosition);
+        mouseposition = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.mousePosition);
         flag = true;
     }
 
@@ -130,7 +130,7 @@ public class Quit : UnityEngine.MonoBehaviour
         UnityEngine.Debug.Log("called");
         // Each frame moves fadeSpeed × deltaTime of the remaining way to black. At 60 fps that is
         // about 2.7 %, so alpha reaches 0.6 in roughly 34 frames.
-        Screen_fader.guiTexture.color = UnityEngine.Color.Lerp((UnityEngine.Color)Screen_fader.guiTexture.color, UnityEngine.Color.black, this.fadeSpeed * UnityEngine.Time.deltaTime);
+        Screen_fader.guiTexture.color = UnityEngine.Color.Lerp(Screen_fader.guiTexture.color, UnityEngine.Color.black, this.fadeSpeed * UnityEngine.Time.deltaTime);
     }
 
     public virtual void EndScene()

@@ -55,7 +55,7 @@ public bool disableClicks;
 	public virtual void OnDoubleClick()
 	{
 		Debug.Log("check");
-		mouseposition = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		mouseposition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		flag = true;
 	}
 
