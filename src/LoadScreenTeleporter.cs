@@ -54,9 +54,8 @@ public class LoadScreenTeleporter : MonoBehaviour {
 		
 	public void  OnTriggerStay2D (Collider2D other)   // if player is inside the collider it will wait to teleport
 	{
-		bool trigger = true;
 		// Stay covers a player who was already inside when the double tap happened.
-		if (other.tag == "Player" && flag == trigger)
+		if (other.tag == "Player" && flag)
 					{
 					wait();
 					teleport_me();    // teposition message will be sent to the method which will make the character blink and disappear
@@ -66,8 +65,7 @@ public class LoadScreenTeleporter : MonoBehaviour {
 			}
 	}
 	public void  OnTriggerEnter2D (Collider2D other){
-		bool trigger = true;
-		if (other.tag == "Player" && flag == trigger)
+		if (other.tag == "Player" && flag)
 		{
 			wait();
 			teleport_me();   // teposition message will be sent to the method which will make the character blink and disappear
@@ -77,8 +75,7 @@ public class LoadScreenTeleporter : MonoBehaviour {
 		}
 	}
 	public void  OnTriggerExit2D (Collider2D other){   // no longer in the collider will not be able to teleport 
-		bool trigger = true;
-		if (other.tag == "Player" && flag == trigger)
+		if (other.tag == "Player" && flag)
 			{
 			// Leaving the zone drops an armed teleport, so entering later needs a fresh double
 			// tap.
@@ -93,18 +90,16 @@ public class LoadScreenTeleporter : MonoBehaviour {
 	}
 	
 	public void teleport_me (){
-		bool  activate = true;
 		Debug.Log ("called teleport");
-		if(teleport == activate ){
+		if(teleport){
 			
 			anim.SetTrigger("teleport_in");   // call animation to pop and disappear
 			audio.PlayOneShot (teleportSound);
 			Screen_fader= (GameObject)Instantiate(Screen_fader_prefab1, new Vector2(0, -4), Quaternion.identity);
 			
-			int a = (0);
 			Color c = Screen_fader.guiTexture.color;
 			// Alpha starts at 0 so the fade rises from fully clear.
-			c.a = a;
+			c.a = 0;
 			Screen_fader.guiTexture.color = c;
 		}
 		else

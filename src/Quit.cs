@@ -66,9 +66,8 @@ public class Quit : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerStay2D(UnityEngine.Collider2D other)
     {
-        bool by = true;
         // The flag is cleared after use, so one double-click teleports once.
-        if (other.tag == "Player" && this.flag == by)
+        if (other.tag == "Player" && this.flag)
         {
             this.wait();
             this.teleport_me();
@@ -78,8 +77,7 @@ public class Quit : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter2D(UnityEngine.Collider2D other)
     {
-        bool by = true;
-        if (other.tag == "Player" && this.flag == by)
+        if (other.tag == "Player" && this.flag)
         {
             this.wait();
             this.teleport_me();
@@ -90,8 +88,7 @@ public class Quit : UnityEngine.MonoBehaviour
     public virtual void OnTriggerExit2D(UnityEngine.Collider2D other)
     {
         // Leaving the trigger disarms it, so an earlier double-click cannot fire on a later entry.
-        bool by = true;
-        if (other.tag == "Player" && this.flag == by)
+        if (other.tag == "Player" && this.flag)
         {
             flag = false;
         }
@@ -104,17 +101,15 @@ public class Quit : UnityEngine.MonoBehaviour
 
     public virtual void teleport_me()
     {
-        bool by = true;
         UnityEngine.Debug.Log("called teleport");
-        if (teleport == by)
+        if (teleport)
         {
             anim.SetTrigger("teleport_in");
             audio.PlayOneShot(teleportSound);
             // The fader starts fully transparent, and once it exists Update fades it every frame.
             Screen_fader = (UnityEngine.GameObject)Instantiate(Screen_fader_prefab1, new UnityEngine.Vector2(0, -4), UnityEngine.Quaternion.identity);
-            int alpha = 0;
             UnityEngine.Color faderColor = Screen_fader.guiTexture.color;
-            faderColor.a = alpha;
+            faderColor.a = 0;
             Screen_fader.guiTexture.color = faderColor;
         }
         else

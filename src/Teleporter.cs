@@ -59,9 +59,8 @@ public class Teleporter : MonoBehaviour {
 	
 	public void  OnTriggerStay2D (Collider2D other)   // if player is inside the collider it will wait to teleport
 	{
-		bool trigger = true;	
 		// Stay covers a player who was already inside when the double tap happened.
-		if (other.tag == "Player" && flag == trigger)
+		if (other.tag == "Player" && flag)
 					{
 					wait();
 					teleport_me();    // teposition message will be sent to the method which will make the character blink and disappear
@@ -72,8 +71,7 @@ public class Teleporter : MonoBehaviour {
 			}
 	}
 	public void  OnTriggerEnter2D (Collider2D other){
-		bool trigger = true;
-		if (other.tag == "Player" && flag == trigger)
+		if (other.tag == "Player" && flag)
 		{
 			wait();
 				Debug.Log(this.gameObject.tag);
@@ -84,8 +82,7 @@ public class Teleporter : MonoBehaviour {
 		}
 	}
 	public void  OnTriggerExit2D (Collider2D other){   // no longer in the collider will not be able to teleport 
-		bool trigger = true;
-		if (other.tag == "Player" && flag == trigger)
+		if (other.tag == "Player" && flag)
 			{
 			// Leaving the zone drops an armed teleport.
 			flag = false;
@@ -99,9 +96,8 @@ public class Teleporter : MonoBehaviour {
 	}
 	
 	public void teleport_me (){
-		bool  activate = true;
 		Debug.Log ("called teleport");
-		if(teleport == activate ){
+		if(teleport){
 	
 			anim.SetTrigger("teleport_out");   // call animation to pop and disappear
 			audio.PlayOneShot (teleportSound);

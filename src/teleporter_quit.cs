@@ -61,10 +61,9 @@ public bool disableClicks;
 
 	public virtual void OnTriggerStay2D(Collider2D other)
 	{
-		var c = true;
 		// Enter and Stay both check, so arming while the player is already inside still fires;
 		// clearing flag makes it fire once per arming.
-		if (other.tag == "Player" && flag == c)
+		if (other.tag == "Player" && flag)
 		{
 			// wait() must run first: teleport_me() only acts when teleport is set, then clears it.
 			wait();
@@ -75,8 +74,7 @@ public bool disableClicks;
 
 	public virtual void OnTriggerEnter2D(Collider2D other)
 	{
-		var c = true;
-		if (other.tag == "Player" && flag == c)
+		if (other.tag == "Player" && flag)
 		{
 			wait();
 			teleport_me();
@@ -86,8 +84,7 @@ public bool disableClicks;
 
 	public virtual void OnTriggerExit2D(Collider2D other)
 	{
-		var c = true;
-		if (other.tag == "Player" && flag == c)
+		if (other.tag == "Player" && flag)
 			flag = false;
 	}
 
@@ -98,9 +95,8 @@ public bool disableClicks;
 
 	public virtual void teleport_me()
 	{
-		var c = true;
 		Debug.Log("called teleport");
-		if(teleport == c){
+		if(teleport){
 
 				anim.SetTrigger("teleport_in"); 
 				audio.PlayOneShot(teleportSound);
