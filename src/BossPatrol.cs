@@ -192,7 +192,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
         {
             UnityEngine.Object.Destroy(col.gameObject);
             audio.PlayOneShot(pighurtSound);
-            var exp = (UnityEngine.Transform)UnityEngine.Object.Instantiate(explosion, transform.position, UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(explosion, transform.position, UnityEngine.Quaternion.identity);
             anim.Play("Boss Pig Hurt");
             hit++;
             this.checkhit();

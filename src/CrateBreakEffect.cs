@@ -17,7 +17,7 @@ public class CrateBreakEffect : UnityEngine.MonoBehaviour
         {
             audio.PlayOneShot(cratedestroy);
             yield return new UnityEngine.WaitForSeconds(time);
-            var exp1 = (UnityEngine.Transform)UnityEngine.Object.Instantiate(explosion, col.transform.position, UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(explosion, col.transform.position, UnityEngine.Quaternion.identity);
             UnityEngine.Object.Destroy(col.gameObject);
         }
     }

@@ -18,7 +18,7 @@ public class CrateDestroyer : UnityEngine.MonoBehaviour
         {
             audio.PlayOneShot(cratedestroy);
             yield return new UnityEngine.WaitForSeconds(time);
-            var exp1 = (UnityEngine.Transform)UnityEngine.Object.Instantiate(explosion, Crate.transform.position, UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(explosion, Crate.transform.position, UnityEngine.Quaternion.identity);
             UnityEngine.Object.Destroy(col.gameObject);
             UnityEngine.Object.Destroy(this);
         }

@@ -199,7 +199,7 @@ public class EnemyPatrol : MonoBehaviour
 		// death object before Destroy takes effect.
 		if (col.gameObject.name == "Crate" && death_otos_instance == null)
 		{
-			Transform transform = (Transform)UnityEngine.Object.Instantiate(explosion, this.transform.position, Quaternion.identity);
+			UnityEngine.Object.Instantiate(explosion, this.transform.position, Quaternion.identity);
 			death_otos_instance = (GameObject)UnityEngine.Object.Instantiate(death_otos, new Vector2(this.transform.position.x, this.transform.position.y + delta_y), Quaternion.identity);
 			UnityEngine.Object.Destroy(cratedestroyer);
 			UnityEngine.Object.Destroy(col.gameObject);

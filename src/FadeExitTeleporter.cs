@@ -112,7 +112,7 @@ public class FadeExitTeleporter : UnityEngine.MonoBehaviour {
 			audio.PlayOneShot (teleportSound);
 			Screen_fader = Instantiate ( Screen_fader_prefab1, new Vector2 (0,-4), Quaternion.identity ) as GameObject;
 			// The fader starts fully transparent, and Update darkens it each frame.
-			Screen_fader.guiTexture.color = Screen_fader.guiTexture.color = new Color(Screen_fader.guiTexture.color.r, Screen_fader.guiTexture.color.g, Screen_fader.guiTexture.color.b, 0);
+			Screen_fader.guiTexture.color = new Color(Screen_fader.guiTexture.color.r, Screen_fader.guiTexture.color.g, Screen_fader.guiTexture.color.b, 0);
 		}else {
 			Debug.Log ("teleport is not true");
 		}

@@ -29,7 +29,6 @@ public class Puzzle : MonoBehaviour {
 	void OnMouseDown (){
 		sum_angle = 0 ; 
 	 	if(Input.GetMouseButtonDown(0)){   // check left mouse click 
-			GameObject floraBlock;
 			// Euler z is read as 0 to 360, so a tile counts as level only below 11 degrees; 359
 			// does not pass.
 			if(	!puzzle_over && puzzle_piece[0].gameObject.transform.rotation.eulerAngles.z < 11 &&   // check if all  the gameobjects have 0 degree as rotation then the puzzle will be over
@@ -52,7 +51,7 @@ public class Puzzle : MonoBehaviour {
 						// if all objects have its rotation angle as 0 it will work 
 						Debug.Log ("check out it works " + puzzle_over);
 						puzzle_over = true ; // condition true 
-						floraBlock=(GameObject)Instantiate(Flora,FloraPos.transform.position, Quaternion.identity);  // flora block appears at the flora position 
+						Instantiate(Flora,FloraPos.transform.position, Quaternion.identity);  // flora block appears at the flora position 
 						audio.PlayOneShot (CompletedSound);
 						Debug.Log ("check out it works " + puzzle_over);
 						

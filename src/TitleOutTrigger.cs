@@ -9,7 +9,7 @@ public class TitleOutTrigger : UnityEngine.MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
-            var after_title_in = (UnityEngine.Transform)UnityEngine.Object.Instantiate(TitleOut, TitleOutPos.transform.position, UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(TitleOut, TitleOutPos.transform.position, UnityEngine.Quaternion.identity);
             // Removes one object tagged Title, then this trigger removes itself so it fires once.
             UnityEngine.Object.Destroy(UnityEngine.GameObject.FindWithTag("Title"));
             UnityEngine.Object.Destroy(gameObject);

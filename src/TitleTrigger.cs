@@ -9,7 +9,7 @@ public class TitleTrigger : UnityEngine.MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
-            var title_in = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Title, TitlePos.transform.position, UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(Title, TitlePos.transform.position, UnityEngine.Quaternion.identity);
             // Destroys itself so the title spawns only on the first player entry.
             UnityEngine.Object.Destroy(gameObject);
         }

@@ -127,7 +127,6 @@ public class WhiteWolfMovement : MonoBehaviour
 		timer += Time.deltaTime;
 		// Slow Movement of White wolf
 		transform.position = Vector2.MoveTowards(initialposition, mouseposition, 0.1F);
-		float horizontal = Input.GetAxis("Horizontal");        	
 		// The walk animation stops within 0.3 units of the target.
 		if(Mathf.Abs(initialposition.x - mouseposition.x)>=0.3f){
 			anim.SetFloat("Speed",1);

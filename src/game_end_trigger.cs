@@ -13,6 +13,6 @@ public class game_end_trigger : MonoBehaviour
     IEnumerator Start()
     {
         yield return new WaitForSeconds(sec);
-        GameObject puz = (GameObject)Instantiate(GameEnd, transform.position, Quaternion.identity);
+        Instantiate(GameEnd, transform.position, Quaternion.identity);
 	}
 }

@@ -108,7 +108,7 @@ public class smart_otos : MonoBehaviour
 		Debug.Log (col.gameObject.name);
 		//create otos prefab after collision, delete parent game object and destroy crate
 		if (col.gameObject.name == "Crate" && death_otos_instance == null) {
-			Transform clone = (Transform)Instantiate (explosion, transform.position, Quaternion.identity);
+			Instantiate (explosion, transform.position, Quaternion.identity);
 			death_otos_instance = (GameObject)Instantiate (death_otos, new Vector2 (transform.position.x, transform.position.y + delta_y), Quaternion.identity);
             Destroy(cratedestroyer);
 			Destroy (col.gameObject);

@@ -201,8 +201,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => down[button];
         public static bool GetMouseButtonUp(int button) => up[button];
         public static bool anyKeyDown => keyDown || down.Any(d => d);
-        /// <summary>No keys or sticks are fed, so every axis rests at 0.</summary>
-        public static float GetAxis(string axisName) => 0;
 
         /// <summary>Host-facing: a left press at this screen point in the coming frame.</summary>
         public static void Press(Vector3 screenPoint)
