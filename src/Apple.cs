@@ -10,7 +10,7 @@ public class Apple : UnityEngine.MonoBehaviour
         if (col.gameObject.name == "Apple")
         {
             audio.PlayOneShot(AppleSound);
-            HealthScript.val -= UnityEngine.Time.deltaTime * 1;
+            HealthScript.val -= UnityEngine.Time.deltaTime;
             UnityEngine.Object.Destroy(col.gameObject);
         }
     }

@@ -22,7 +22,7 @@ public class SceneFader : MonoBehaviour
 		Screen_fader.guiTexture.color = color;
 		Debug.Log(Screen_fader.guiTexture.color.a);
 		// Health is reset to 0.17 on every level start.
-		HealthScript.val = 17f / 100f;
+		HealthScript.val = 0.17f;
 	}
 
 	public virtual void Update()

@@ -9,7 +9,7 @@ public class WolfHealthRestore : MonoBehaviour
 		// Health is set to 0.9, not added to.
 		if (col.gameObject.name == "White Wolf")
 		{
-			HealthScript.val = 9f / 10f;
+			HealthScript.val = 0.9f;
 		}
 	}
 }
