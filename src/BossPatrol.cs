@@ -236,7 +236,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
     public virtual void create_fab()
     {
         // Acts only when the player is within 0.3 vertically of the boss.
-        if (!(UnityEngine.Mathf.Abs(WhiteWolfMovement.characterposition.y - transform.position.y) >= 0.3f))
+        if (UnityEngine.Mathf.Abs(WhiteWolfMovement.characterposition.y - transform.position.y) < 0.3f)
         {
             this.anim_playing();
             showinventory = true;

@@ -105,7 +105,7 @@ public class EnemyPatrol : MonoBehaviour
 					enemy_position_screen = Camera.main.WorldToScreenPoint(enemy_position);
 					// Coming within move_direction_magnitude of the waypoint counts as reaching
 					// it. The sprite flips by negating scale x, and the next waypoint is taken.
-					if (!(vector.magnitude < move_direction_magnitude))
+					if (vector.magnitude >= move_direction_magnitude)
 					{
 						velocity = vector.normalized * speed;
 					}
@@ -137,7 +137,7 @@ public class EnemyPatrol : MonoBehaviour
 					// A target within 0.3 units vertically is walked to at speedy per frame, which
 					// is not scaled by deltaTime. Any other target is reached by teleport with
 					// animation and sound.
-					if (!(Mathf.Abs(transform.position.y - target1[current_target1].y) >= 0.3f))
+					if (Mathf.Abs(transform.position.y - target1[current_target1].y) < 0.3f)
 					{
 						getDirection(transform.position, target1[current_target1]);
 						transform.position = Vector3.MoveTowards(transform.position, target1[current_target1], speedy);
@@ -164,7 +164,7 @@ public class EnemyPatrol : MonoBehaviour
 			}
 			else if (current_target2 < target2.Length)
 			{
-				if (!(Mathf.Abs(transform.position.y - target2[current_target2].y) >= 0.3f))
+				if (Mathf.Abs(transform.position.y - target2[current_target2].y) < 0.3f)
 				{
 					getDirection(transform.position, target2[current_target2]);
 					transform.position = Vector3.MoveTowards(transform.position, target2[current_target2], speedy);
@@ -232,7 +232,7 @@ public class EnemyPatrol : MonoBehaviour
 	{
 		// The menu opens only when the player is within 0.3 units vertically. Time.timeScale 0
 		// pauses physics until OnMouseUp sets it back to 1.
-		if (!(Mathf.Abs(WhiteWolfMovement.characterposition.y - transform.position.y) >= 0.3f))
+		if (Mathf.Abs(WhiteWolfMovement.characterposition.y - transform.position.y) < 0.3f)
 		{
 			anim_playing();
 			showinventory = true;

@@ -40,7 +40,7 @@ public class Quit : UnityEngine.MonoBehaviour
 
         // A second release within 0.4 s counts. A first release at 2.0 and a second at 2.3 gives
         // 0.3, a double-click, while a second at 2.5 starts a new window.
-        if (!(doubleClickStart <= 0) && !(UnityEngine.Time.time - doubleClickStart >= 0.4f))
+        if (doubleClickStart > 0 && UnityEngine.Time.time - doubleClickStart < 0.4f)
         {
             this.OnDoubleClick();
             doubleClickStart = -1;
@@ -134,7 +134,7 @@ public class Quit : UnityEngine.MonoBehaviour
         Screen_fader.guiTexture.enabled = true;
         this.FadeToBlack();
         // Application.Quit has no effect in the editor.
-        if (!(Screen_fader.guiTexture.color.a < 0.6f))
+        if (Screen_fader.guiTexture.color.a >= 0.6f)
         {
             UnityEngine.Application.Quit();
         }

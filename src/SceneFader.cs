@@ -38,7 +38,7 @@ public class SceneFader : MonoBehaviour
 		FadeToClear();
 		// Below alpha 0.05 the overlay snaps clear and is destroyed, which also stops Update
 		// calling StartScene.
-		if (!(Screen_fader.guiTexture.color.a > 0.05f))
+		if (Screen_fader.guiTexture.color.a <= 0.05f)
 		{
 			Screen_fader.guiTexture.color = Color.clear;
 			Screen_fader.guiTexture.enabled = false;

@@ -41,7 +41,7 @@ public class bio_gum : MonoBehaviour
 		{
 			Debug.Log("bio gum activated " + power_ups.biogum_taken);
 			this.transform.position = power_ups_script.power_ups_pos;
-			if (!(Mathf.Abs(this.transform.position.x - Camera.main.ScreenToWorldPoint(Input.mousePosition).x) >= 0.5f) && !(Mathf.Abs(this.transform.position.y - Camera.main.ScreenToWorldPoint(Input.mousePosition).y) >= 0.5f))
+			if (Mathf.Abs(this.transform.position.x - Camera.main.ScreenToWorldPoint(Input.mousePosition).x) < 0.5f && Mathf.Abs(this.transform.position.y - Camera.main.ScreenToWorldPoint(Input.mousePosition).y) < 0.5f)
 			{
 				if (inflated_gum == null)
 				{

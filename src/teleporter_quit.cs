@@ -36,7 +36,7 @@ public bool disableClicks;
 		// A second release within 0.4 s of the first counts as a double-click; doubleClickStart <=
 		// 0 means no first click is pending. First at 3.0 s, second at 3.3 s fires; second at 3.5
 		// s becomes a new first click.
-		if (!(doubleClickStart <= 0) && !(Time.time - doubleClickStart >= 0.4f))
+		if (doubleClickStart > 0 && Time.time - doubleClickStart < 0.4f)
 		{
 			OnDoubleClick();
 			// Reset so a third quick click starts a new pair.
