@@ -50,12 +50,6 @@ public class BossPatrol : UnityEngine.MonoBehaviour
     public int current_target2 = 0;
     public float speedy = 0;
 
-    public BossPatrol()
-    {
-        this.speed = 1;
-        this.loop = true;
-    }
-
     public virtual void Awake()
     {
     }

@@ -10,7 +10,8 @@ public class Quit : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject target = null;
     public bool jump = false;
     public UnityEngine.GameObject other = null;
-    public float doubleClickStart = 0;
+    // -1 means no first click is pending.
+    public float doubleClickStart = -1;
     public bool disableClicks = false;
     public UnityEngine.Vector2 mouseposition = new UnityEngine.Vector2();
     public bool flag = false;
@@ -20,11 +21,6 @@ public class Quit : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject Screen_fader_prefab1 = null;
     public UnityEngine.GameObject Screen_fader = null;
     public float fadeSpeed = 1.6f;
-    public Quit()
-    {
-        // -1 means no first click is pending.
-        this.doubleClickStart = -1;
-    }
     public virtual void Start()
     {
         other = UnityEngine.GameObject.FindGameObjectWithTag("Player");

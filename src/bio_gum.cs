@@ -16,10 +16,6 @@ public class bio_gum : MonoBehaviour
 	public static bool move_gum;
 	public Vector3 start_position;
 	
-	static bio_gum()
-	{
-	}
-	
 	public virtual void Start (){
 		var color = this.renderer.material.color;
 		color.a = 1;
