@@ -61,7 +61,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        UnityEngine.Vector3 newVelocity = default(UnityEngine.Vector3);
+        UnityEngine.Vector3 toWaypoint = default(UnityEngine.Vector3);
         UnityEngine.Vector2 velocity = default(UnityEngine.Vector2);
         if (!showinventory)
         {
@@ -70,16 +70,16 @@ public class BossPatrol : UnityEngine.MonoBehaviour
                 if (currentWaypoint < waypoint.Length)
                 {
                     var target = waypoint[currentWaypoint].position;
-                    newVelocity = target - transform.position;
+                    toWaypoint = target - transform.position;
                     velocity = rigidbody2D.velocity;
                     enemy_position = transform.position;
                     enemy_position_screen = UnityEngine.Camera.main.WorldToScreenPoint(enemy_position);
                     // Heads for the waypoint at speed units per second: a target 3 units right at
                     // speed 1 gives velocity (1, 0). With a threshold of 0 this always holds, and
                     // the index never advances.
-                    if (newVelocity.magnitude >= move_direction_magnitude)
+                    if (toWaypoint.magnitude >= move_direction_magnitude)
                     {
-                        velocity = newVelocity.normalized * speed;
+                        velocity = toWaypoint.normalized * speed;
                     }
                     else
                     {
@@ -257,17 +257,17 @@ public class BossPatrol : UnityEngine.MonoBehaviour
 
     public virtual void getDirection(UnityEngine.Vector2 otos_pos, UnityEngine.Vector2 target_pos)
     {
-        UnityEngine.Vector2 thePos = otos_pos - target_pos;
+        UnityEngine.Vector2 direction = otos_pos - target_pos;
         // Faces by the sign of the x gap. A boss at x 5 and a target at x 2 give 3, so scale x is
         // 1 and look_right is true. Scale z is -1 either way.
-        if (thePos.x >= 0)
+        if (direction.x >= 0)
         {
             this.transform.localScale = new UnityEngine.Vector3(1, 1, -1);
             this.look_right = true;
         }
         else
         {
-            if (thePos.x < 0)
+            if (direction.x < 0)
             {
                 this.transform.localScale = new UnityEngine.Vector3(-1, 1, -1);
                 this.look_right = false;

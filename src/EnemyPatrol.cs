@@ -99,15 +99,15 @@ public class EnemyPatrol : MonoBehaviour
 				if (currentWaypoint < waypoint.Length)
 				{
 					Vector3 position = waypoint[currentWaypoint].position;
-					Vector3 vector = position - transform.position;
+					Vector3 toWaypoint = position - transform.position;
 					velocity = rigidbody2D.velocity;
 					enemy_position = transform.position;
 					enemy_position_screen = Camera.main.WorldToScreenPoint(enemy_position);
 					// Coming within move_direction_magnitude of the waypoint counts as reaching
 					// it. The sprite flips by negating scale x, and the next waypoint is taken.
-					if (vector.magnitude >= move_direction_magnitude)
+					if (toWaypoint.magnitude >= move_direction_magnitude)
 					{
-						velocity = vector.normalized * speed;
+						velocity = toWaypoint.normalized * speed;
 					}
 					else
 					{
@@ -257,14 +257,14 @@ public class EnemyPatrol : MonoBehaviour
 
 	public virtual void getDirection(Vector2 otos_pos, Vector2 target_pos)
 	{
-		Vector2 vector = otos_pos - target_pos;
+		Vector2 direction = otos_pos - target_pos;
 		// An x difference of exactly zero counts as facing right.
-		if (vector.x >= 0)
+		if (direction.x >= 0)
 		{
 			transform.localScale = new Vector3(1, 1, -1);
 			look_right = true;
 		}
-		else if (vector.x < 0)
+		else if (direction.x < 0)
 		{
 			transform.localScale = new Vector3(-1, 1, -1);
 			look_right = false;

@@ -10,13 +10,13 @@ public class ObliqueNear : MonoBehaviour {
     Matrix4x4 CalculateObliqueMatrix (Matrix4x4 projection, Vector4 clipPlane)
 	{
         // Clip space corner on the far side of the plane, chosen by the signs of its normal.
-        var inverse = projection.inverse * new Vector4(
+        var corner = projection.inverse * new Vector4(
 			Mathf.Sign(clipPlane.x),
     		Mathf.Sign(clipPlane.y),
     		1.0f,
     		1.0f
 		);
-    	var q = clipPlane * (2.0f / (Vector4.Dot (clipPlane, inverse)));
+    	var q = clipPlane * (2.0f / (Vector4.Dot (clipPlane, corner)));
     	// third row = clip plane - fourth row
 		projection[2] = q.x - projection[3];
 		projection[6] = q.y - projection[7];
