@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J5 to J8: the enemies, the boss, the smart otos and the bio-gum that pops them.</summary>
+/// <summary>The enemies, the boss, the smart otos and the bio-gum that pops them.</summary>
 public class EnemyTests : Host
 {
     static T Enemy<T>(string name, float x, float y) where T : MonoBehaviour, new()
@@ -26,7 +26,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J5_an_enemy_walks_its_waypoints_turning_at_each_and_a_crate_kills_it_once()
+    public void an_enemy_walks_its_waypoints_turning_at_each_and_a_crate_kills_it_once()
     {
         var enemy = Patrol(0, 0, (0, 0), (3, 0), (-3, 0));
         Frames();
@@ -52,7 +52,7 @@ public class EnemyTests : Host
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void J5_past_the_last_waypoint_a_loop_restarts_at_waypoint_1_else_the_enemy_stops(bool loop)
+    public void past_the_last_waypoint_a_loop_restarts_at_waypoint_1_else_the_enemy_stops(bool loop)
     {
         var enemy = Patrol(0, 0, (0, 0), (2, 0), (2, 6));
         enemy.loop = loop;
@@ -64,7 +64,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J5_a_smart_enemy_walks_to_targets_at_its_height_jumps_to_others_and_switches_lists()
+    public void a_smart_enemy_walks_to_targets_at_its_height_jumps_to_others_and_switches_lists()
     {
         var enemy = Patrol(0, 0);
         enemy.smart_flag = true;
@@ -86,7 +86,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J5_a_drag_with_the_wolf_level_opens_the_menu_and_freezes_time_until_mouse_up_but_not_from_afar()
+    public void a_drag_with_the_wolf_level_opens_the_menu_and_freezes_time_until_mouse_up_but_not_from_afar()
     {
         var enemy = Patrol(4, 0, (4, 0));
         Frames();
@@ -116,7 +116,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J5_J6_a_smart_enemy_or_boss_dragged_where_it_walked_opens_its_menu_there()
+    public void a_smart_enemy_or_boss_dragged_where_it_walked_opens_its_menu_there()
     {
         foreach (MonoBehaviour enemy in new MonoBehaviour[] { Enemy<EnemyPatrol>("Smart Otos", 0, 0), Enemy<BossPatrol>("Dumb Pig 1", 0, 3) })
         {
@@ -133,7 +133,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J6_the_boss_patrols_opens_its_menu_and_falls_at_the_fourth_crate()
+    public void the_boss_patrols_opens_its_menu_and_falls_at_the_fourth_crate()
     {
         var boss = Enemy<BossPatrol>("Dumb Pig 1", 1, 0);
         boss.waypoint = new[] { Obj("Waypoint", x: 1).transform, Obj("Waypoint", x: 4).transform };
@@ -168,7 +168,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J7_a_smart_otos_walks_one_list_jumps_to_the_other_and_holds_while_stopped()
+    public void a_smart_otos_walks_one_list_jumps_to_the_other_and_holds_while_stopped()
     {
         var otos = Obj("Smart Otos").With<Animator>().AddComponent<smart_otos>();
         otos.target1 = new[] { new Vector2(0.6f, 0) };
@@ -190,7 +190,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J7_a_smart_otos_opens_its_own_menu_on_a_drag_and_dies_once_under_a_crate()
+    public void a_smart_otos_opens_its_own_menu_on_a_drag_and_dies_once_under_a_crate()
     {
         var otos = Enemy<smart_otos>("Smart Otos", 2, 1);
         otos.power_ups_prefab.With<Renderer>().AddComponent<power_ups_script>();
@@ -220,7 +220,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J8_a_taken_gum_docks_at_the_menu_and_a_tap_on_it_blows_a_bubble_that_pops_an_enemy()
+    public void a_taken_gum_docks_at_the_menu_and_a_tap_on_it_blows_a_bubble_that_pops_an_enemy()
     {
         var wolf = Wolf();
         var pickup = wolf.gameObject.AddComponent<power_ups>();
@@ -269,7 +269,7 @@ public class EnemyTests : Host
     }
 
     [Fact]
-    public void J8_a_tap_away_from_the_gum_leaves_it_a_bubble_from_the_left_flies_left_and_a_stair_cube_or_a_bubble_destroyer_ends_it()
+    public void a_tap_away_from_the_gum_leaves_it_a_bubble_from_the_left_flies_left_and_a_stair_cube_or_a_bubble_destroyer_ends_it()
     {
         Wolf();
         var gum = Obj("Gum").With<Renderer>().AddComponent<bio_gum>();

@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J12 to J14: level unlocks and the map, the level flow, the pause menu and the links.</summary>
+/// <summary>Level unlocks and the map, the level flow, the pause menu and the links.</summary>
 public class LevelTests : Host
 {
     [Fact]
-    public void J12_levels_saved_with_their_own_number_move_their_markers_and_clearing_erases_the_saves()
+    public void levels_saved_with_their_own_number_move_their_markers_and_clearing_erases_the_saves()
     {
         foreach (int n in Enumerable.Range(2, 12).Where(n => n != 4))
             Add(Obj("Saver"), typeof(HealthScript).Assembly.GetType("SaveLvl" + n));
@@ -33,7 +33,7 @@ public class LevelTests : Host
     }
 
     [Fact]
-    public void J13_the_wolf_at_the_exit_loads_the_next_level_and_only_kept_objects_survive()
+    public void the_wolf_at_the_exit_loads_the_next_level_and_only_kept_objects_survive()
     {
         Application.levels = new[] { "Level 0", "Level 1", "Level 2" };
         Application.LoadLevel(1);
@@ -56,7 +56,7 @@ public class LevelTests : Host
     }
 
     [Fact]
-    public void J13_timed_loads_wait_their_seconds_and_hold_while_time_is_frozen()
+    public void timed_loads_wait_their_seconds_and_hold_while_time_is_frozen()
     {
         var delayed = Obj("Delayed").AddComponent<DelayedLevelLoad>();
         delayed.lvl = 3;
@@ -81,7 +81,7 @@ public class LevelTests : Host
     }
 
     [Fact]
-    public void J13_clicks_load_their_levels_and_the_menu_buttons_restart_time()
+    public void clicks_load_their_levels_and_the_menu_buttons_restart_time()
     {
         Application.levels = new[] { "Level 0", "Level 1", "Level 2", "Level 3" };
         Obj("Next").AddComponent<LevelLoadOnClick>().lvl = 2;
@@ -115,7 +115,7 @@ public class LevelTests : Host
     }
 
     [Fact]
-    public void J14_pause_shows_the_menu_and_freezes_time_resume_undoes_it_and_the_buttons_ask_for_what_they_name()
+    public void pause_shows_the_menu_and_freezes_time_resume_undoes_it_and_the_buttons_ask_for_what_they_name()
     {
         var pause = Obj("Pause").AddComponent<PauseGame>();
         var resume = Obj("Resume").AddComponent<Resume>();

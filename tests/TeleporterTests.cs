@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J9 to J11: teleporters within and out of a level, the level's triggers, and the fade-ins.</summary>
+/// <summary>Teleporters within and out of a level, the level's triggers, and the fade-ins.</summary>
 public class TeleporterTests : Host
 {
     static readonly string[] Levels = { "Level 0", "Level 1", "Level 2", "Level 3", "Level 4", "Level 5", "Load Level", "Menu" };
@@ -24,7 +24,7 @@ public class TeleporterTests : Host
     }
 
     [Fact]
-    public void J9_a_double_tap_arms_the_teleporter_and_the_wolf_inside_is_moved_once()
+    public void a_double_tap_arms_the_teleporter_and_the_wolf_inside_is_moved_once()
     {
         var wolf = Wolf();
         var teleporter = Teleporter();
@@ -42,7 +42,7 @@ public class TeleporterTests : Host
     }
 
     [Fact]
-    public void J9_one_tap_two_taps_04_s_apart_or_leaving_the_trigger_do_not_fire()
+    public void one_tap_two_taps_04_s_apart_or_leaving_the_trigger_do_not_fire()
     {
         var wolf = Wolf();
         var teleporter = Teleporter();
@@ -60,7 +60,7 @@ public class TeleporterTests : Host
     }
 
     [Fact]
-    public void J9_the_level_triggers_move_spawn_and_clear_what_they_hold_for_the_player_alone()
+    public void the_level_triggers_move_spawn_and_clear_what_they_hold_for_the_player_alone()
     {
         var player = Col(Obj("White Wolf", "Player"));
         var otut = Obj("Otut trigger").AddComponent<OtutTeleporter>();
@@ -100,7 +100,7 @@ public class TeleporterTests : Host
     }
 
     [Fact]
-    public void J9_the_end_teleporter_appears_with_its_sound_once_no_enemy_and_no_puzzle_is_left()
+    public void the_end_teleporter_appears_with_its_sound_once_no_enemy_and_no_puzzle_is_left()
     {
         var end = Obj("End").With<AudioSource>().AddComponent<EndTeleporter>();
         end.EndTele = Obj("Exit");
@@ -141,7 +141,7 @@ public class TeleporterTests : Host
     [InlineData(typeof(LvlTeleporter), "Level 1")]
     [InlineData(typeof(teleport_retry), "Level 4")]
     [InlineData(typeof(Quit), null)]
-    public void J10_a_fired_teleporter_fades_from_clear_and_leaves_only_once_the_fade_reaches_06(Type type, string level)
+    public void a_fired_teleporter_fades_from_clear_and_leaves_only_once_the_fade_reaches_06(Type type, string level)
     {
         Application.levels = Levels;
         LevelScript.LevelPlayed = 4;
@@ -159,7 +159,7 @@ public class TeleporterTests : Host
     }
 
     [Fact]
-    public void J10_the_quit_teleporter_shows_its_window_and_the_load_teleporter_leaves_at_once()
+    public void the_quit_teleporter_shows_its_window_and_the_load_teleporter_leaves_at_once()
     {
         Application.levels = Levels;
         Fired(typeof(teleporter_quit));
@@ -173,7 +173,7 @@ public class TeleporterTests : Host
     }
 
     [Fact]
-    public void J11_a_level_fades_in_from_black_and_the_screen_fader_clears_away()
+    public void a_level_fades_in_from_black_and_the_screen_fader_clears_away()
     {
         WhiteWolfMovement.anim_playing = true;
         HealthScript.val = 0.5f;

@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1 to J4: the wolf's walk, its health, what changes it, and its death.</summary>
+/// <summary>The wolf's walk, its health, what changes it, and its death.</summary>
 public class WolfTests : Host
 {
     [Fact]
-    public void J1_the_wolf_turns_to_a_tap_walks_there_and_the_marker_fades()
+    public void the_wolf_turns_to_a_tap_walks_there_and_the_marker_fades()
     {
         var wolf = Wolf();
         Assert.Equal(30, Application.targetFrameRate);
@@ -34,7 +34,7 @@ public class WolfTests : Host
     }
 
     [Fact]
-    public void J1_a_near_tap_an_open_menu_or_the_hold_keep_the_wolf_still_but_not_for_a_far_tap()
+    public void a_near_tap_an_open_menu_or_the_hold_keep_the_wolf_still_but_not_for_a_far_tap()
     {
         var wolf = Wolf();
         Frames();
@@ -64,7 +64,7 @@ public class WolfTests : Host
     }
 
     [Fact]
-    public void J2_health_rises_beats_kills_and_the_bars_draw_it_to_scale()
+    public void health_rises_beats_kills_and_the_bars_draw_it_to_scale()
     {
         var wolf = Wolf();
         var health = wolf.gameObject.AddComponent<HealthScript>();
@@ -108,7 +108,7 @@ public class WolfTests : Host
     }
 
     [Fact]
-    public void J2_the_heartbeat_keeps_its_state_between_059_and_06_and_the_decay_bar_drains_to_its_floor()
+    public void the_heartbeat_keeps_its_state_between_059_and_06_and_the_decay_bar_drains_to_its_floor()
     {
         var wolf = Wolf();
         wolf.gameObject.AddComponent<HealthScript>().healthSound = Clip();
@@ -136,7 +136,7 @@ public class WolfTests : Host
     }
 
     [Fact]
-    public void J3_apples_poems_music_keys_and_restorers_change_health()
+    public void apples_poems_music_keys_and_restorers_change_health()
     {
         Frames();
         var tree = Obj("Tree").With<AudioSource>().AddComponent<Apple>();
@@ -176,7 +176,7 @@ public class WolfTests : Host
     }
 
     [Fact]
-    public void J3_only_an_apple_named_exactly_Apple_is_eaten_and_only_the_player_is_drained_by_a_poem()
+    public void only_an_apple_named_exactly_Apple_is_eaten_and_only_the_player_is_drained_by_a_poem()
     {
         Frames();
         var tree = Obj("Tree").With<AudioSource>().AddComponent<Apple>();
@@ -202,7 +202,7 @@ public class WolfTests : Host
     }
 
     [Fact]
-    public void J4_the_wolf_dies_into_a_corpse_the_view_follows_and_the_screen_fades_to_game_over()
+    public void the_wolf_dies_into_a_corpse_the_view_follows_and_the_screen_fades_to_game_over()
     {
         var wolf = Wolf(2, 1);
         var death = Death(wolf);
@@ -243,7 +243,7 @@ public class WolfTests : Host
     }
 
     [Fact]
-    public void J4_the_health_flag_kills_too_but_however_often_a_wolf_dies_there_is_one_corpse()
+    public void the_health_flag_kills_too_but_however_often_a_wolf_dies_there_is_one_corpse()
     {
         var wolf = Wolf(2, 1);
         var death = Death(wolf);

@@ -3,11 +3,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15 to J20: crates, gravity, music, cameras, the puzzle, lights, taps and rolling.</summary>
+/// <summary>Crates, gravity, music, cameras, the puzzle, lights, taps and rolling.</summary>
 public class WorldTests : Host
 {
     [Fact]
-    public void J15_a_crate_cracks_at_once_and_explodes_after_the_delay()
+    public void a_crate_cracks_at_once_and_explodes_after_the_delay()
     {
         var breaker = Obj("Breaker").With<AudioSource>().AddComponent<CrateBreakEffect>();
         breaker.explosion = Prefab("Explosion").transform;
@@ -25,7 +25,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J15_a_crate_breaker_with_its_own_crate_leaves_others_alone_and_the_destroyer_removes_itself()
+    public void a_crate_breaker_with_its_own_crate_leaves_others_alone_and_the_destroyer_removes_itself()
     {
         var onHit = Obj("Breaker").With<AudioSource>().AddComponent<CrateBreakOnCollision>();
         var destroyer = Obj("Destroyer").With<AudioSource>().AddComponent<CrateDestroyer>();
@@ -51,7 +51,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J15_gravity_locks_hold_blocks_until_the_wolf_bricks_are_pushed_and_jumpers_sound()
+    public void gravity_locks_hold_blocks_until_the_wolf_bricks_are_pushed_and_jumpers_sound()
     {
         var wolf = Obj("Wolf");
         var holder = Obj("Holder").With<Rigidbody2D>().AddComponent<CrateGravityLock>();
@@ -82,7 +82,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J16_gravity_zones_give_lift_gravity_while_the_lift_stays_and_restore_it_when_it_leaves()
+    public void gravity_zones_give_lift_gravity_while_the_lift_stays_and_restore_it_when_it_leaves()
     {
         var zone = Obj("Zone").With<Animator>().AddComponent<GravityZone>();
         zone.anim = zone.GetComponent<Animator>();
@@ -107,7 +107,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J17_the_music_player_plays_on_through_loads_and_music_is_spawned_once_or_removed()
+    public void the_music_player_plays_on_through_loads_and_music_is_spawned_once_or_removed()
     {
         var player = Obj("Music player").With<AudioSource>().AddComponent<MusicPlayer>();
         player.otherClip = Clip("theme");
@@ -133,7 +133,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J17_the_music_changes_once_the_enemies_are_gone_and_music_keys_come_and_go()
+    public void the_music_changes_once_the_enemies_are_gone_and_music_keys_come_and_go()
     {
         var change = Obj("Change").With<AudioSource>().AddComponent<ChangeAudio>();
         change.Sound8_2 = Prefab("Calm");
@@ -162,7 +162,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J18_the_view_eases_after_its_target_inside_its_clamps_and_layers_follow_the_character()
+    public void the_view_eases_after_its_target_inside_its_clamps_and_layers_follow_the_character()
     {
         var wolf = Obj("Wolf", x: 3, y: 1);
         var view = Obj("View", x: -8).AddComponent<SmoothFollow2D>();
@@ -190,7 +190,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J18_the_oblique_camera_puts_its_near_plane_through_the_plane_object()
+    public void the_oblique_camera_puts_its_near_plane_through_the_plane_object()
     {
         cam.gameObject.AddComponent<ObliqueNear>().plane = Obj("Water", y: 2).transform;
         var perspective = new Matrix4x4();
@@ -208,7 +208,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J19_a_tile_turns_each_click_and_the_puzzle_blooms_only_when_every_tile_is_level()
+    public void a_tile_turns_each_click_and_the_puzzle_blooms_only_when_every_tile_is_level()
     {
         var tiles = Enumerable.Range(0, 16).Select(_ => Obj("Tile", "pieces").With<AudioSource>().AddComponent<Puzzle>()).ToArray();
         var tile = tiles[5];
@@ -241,7 +241,7 @@ public class WorldTests : Host
     }
 
     [Fact]
-    public void J20_a_flashing_light_waits_then_dims_a_press_on_a_collider_spawns_and_a_tilted_ball_rolls()
+    public void a_flashing_light_waits_then_dims_a_press_on_a_collider_spawns_and_a_tilted_ball_rolls()
     {
         var lamp = Obj("Lamp").With<Light>().AddComponent<Lighting>();
         (lamp.flashFlg, lamp.flashTimer, lamp.lighting) = (true, 0.3f, 1);
