@@ -61,7 +61,6 @@ public class BossPatrol : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        UnityEngine.Vector3 toWaypoint = default(UnityEngine.Vector3);
         UnityEngine.Vector2 velocity = default(UnityEngine.Vector2);
         if (!showinventory)
         {
@@ -70,7 +69,7 @@ public class BossPatrol : UnityEngine.MonoBehaviour
                 if (currentWaypoint < waypoint.Length)
                 {
                     var target = waypoint[currentWaypoint].position;
-                    toWaypoint = target - transform.position;
+                    var toWaypoint = target - transform.position;
                     velocity = rigidbody2D.velocity;
                     enemy_position = transform.position;
                     enemy_position_screen = UnityEngine.Camera.main.WorldToScreenPoint(enemy_position);
@@ -85,9 +84,8 @@ public class BossPatrol : UnityEngine.MonoBehaviour
                     {
                         // Within the threshold the sprite flips and the next waypoint is chosen,
                         // while velocity keeps its current value for this frame.
-                        var newScale = -transform.localScale.x;
                         UnityEngine.Vector3 flippedScale = transform.localScale;
-                        flippedScale.x = newScale;
+                        flippedScale.x = -transform.localScale.x;
                         transform.localScale = flippedScale;
                         currentWaypoint++;
                     }
