@@ -20,12 +20,10 @@ public class power_ups_script : MonoBehaviour
 		// last EnemyPatrol dragged. power_ups_pos is static so bio_gum can dock there.
 		if(EnemyPatrol.power_ups_created || smart_otos.power_ups_created){		
 			Vector2 active_enemy_position = smart_otos.showinventory ? smart_otos.active_enemy_position : EnemyPatrol.active_enemy_position;
-			// transform.position returns a copy, so each axis is edited on the copy and written
+			// transform.position returns a copy, so the axes are edited on the copy and written
 			// back.
 			var position = this.transform.position;
 			position.x = active_enemy_position.x;
-			this.transform.position = position;
-			position = this.transform.position;
 			position.y = active_enemy_position.y + 1.1f;
 			this.transform.position = position;
 			power_ups_pos = new Vector2(this.transform.position.x, this.transform.position.y);
